@@ -36,9 +36,9 @@ public class Footstep : MonoBehaviour
 
         _travelledDistance += Vector3.Distance(_lastPos, _currentPos);
 
-        // With _stepDistance 2, a step plays after about 2 units of travel; _randomStepDistance is
-        // computed but the check uses _stepDistance.
-        if (_travelledDistance >= _stepDistance)
+        // A step plays after _randomStepDistance units of travel, and the next one is set to
+        // _stepDistance varied by up to 20% either way.
+        if (_travelledDistance >= _randomStepDistance)
         {
             PlayFootStep();
 

@@ -13,7 +13,7 @@ public class ObjectsSounds : MonoBehaviour
         // the sound through Play On Awake.
         if (_objectParticleController._asBeenDestroy)
         {
-            if (Random.Range(0, 1) == 0)
+            if (Random.Range(0, 2) == 0)
             {
                 _destruction1.enabled = true;
             }

@@ -47,6 +47,7 @@ public class Projectile : MonoBehaviour
         target = new Vector3(_player.position.x, _player.position.y, _player.position.z);
         //Permet d'avoir le vecteur 'up' du pivot en fonction de la cible.
         transform.LookAt(_player);
+        StartCoroutine("WaitForDestruction");
     }
 
     //On call nos variable pour définir ce que l'on veut.

@@ -1,0 +1,96 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests : Play
+{
+    /// <summary>Pushes the aim stick towards target, as a player aiming at what they see.</summary>
+    static void AimAt(Transform target)
+    {
+        Vector3 d = (target.position - Player.position).normalized;
+        Hold(0.04f, $"HorizontalOrientation={d.z}", $"VerticalOrientation={-d.x}");
+    }
+
+    [Fact]
+    public void ShotsBreakPropsAndKillEnemiesOnceForScoreAndAberration()
+    {
+        Hold(0.04f, "HorizontalOrientation=1");
+        Assert.Equal(1, Saw("hide Crate"));
+        Assert.Equal(2, Saw("particles CrateParticles"));
+        Assert.True(Saw("sound Destruction1") + Saw("sound Destruction2") > 0);
+        Hold(0.6f);
+
+        WalkToPart();
+        Engine.notes.Clear();
+        var enemy = GameObject.FindGameObjectWithTag("Enemy");
+        AimAt(enemy.transform);
+        Assert.Equal("10", Shown("PlayerScoreText"));
+        Assert.Equal(0.01f, GameScene.aberration.intensity.value, 4);
+        Assert.False(enemy.GetComponent<Collider>().enabled);
+        Assert.Equal(0, enemy.GetComponent<EnemyPunch>()._nav.speed);
+        foreach (var seen in new[] { "sound BloodSound", "hide Alive", "show Dead", "hide DeathZone" }) Assert.Equal(1, Saw(seen));
+        Assert.Equal(3, Saw("particles DeathParticles"));
+        Hold(0.6f);
+        AimAt(enemy.transform);
+        Assert.Equal("10", Shown("PlayerScoreText"));
+        Assert.Equal(1, Saw("sound BloodSound"));
+
+        var gunner = GameObject.FindGameObjectWithTag("EnemyGun");
+        Hold(2.4f, "Horizontal=1");
+        Hold(0.6f);
+        AimAt(gunner.transform);
+        Assert.Equal("30", Shown("PlayerScoreText"));
+        Assert.Equal(0.02f, GameScene.aberration.intensity.value, 4);
+        Assert.Equal(1, Saw("hide Rifle"));
+    }
+
+    [Fact]
+    public void MeleeEnemyChasesWithinRangePunchesCloseUpAndItsZoneKills()
+    {
+        WalkToPart();
+        var enemy = GameObject.FindGameObjectWithTag("Enemy").transform;
+        Hold(0.5f);
+        Assert.Equal(new Vector3(10, 0, 7), enemy.position);
+        Hold(0.6f, "Vertical=1");
+        Hold(0.2f);
+        Assert.True(enemy.position.z < 6.5f);
+        Assert.Equal(1, Saw("anim EnemyPunch Ennemy_Punch_Running"));
+        Assert.Equal(0, Manager._deathNumbers);
+        Hold(1.5f);
+        Assert.Equal(1, Saw("anim EnemyPunch Ennemy_Punch_Frappe"));
+        Assert.Equal(1, Manager._deathNumbers);
+        Assert.Equal(Vector3.zero, Player.position);
+    }
+
+    [Fact]
+    public void RangedEnemyIdlesChasesAndFiresThenStandsAndBulletsEndAtTheWall()
+    {
+        WalkToPart();
+        var gunner = GameObject.FindGameObjectWithTag("EnemyGun").transform;
+        Assert.Equal(2, Saw("anim EnemyGunner EnnemyGun - Idle"));
+        Engine.notes.Clear();
+        Hold(0.5f);
+        Assert.Equal(new Vector3(40, 0, -6), gunner.position);
+
+        while (Saw("spawn Bullet(Clone)") == 0) Hold(0.02f, "Horizontal=1");
+        Assert.Equal(1, Saw("anim EnemyGunner EnnemyGun - RunAndShoot"));
+        Assert.InRange(Vector3.Distance(gunner.position, Player.position), 15, 20);
+        Hold(0.02f, "Horizontal=1");
+        var bullet = GameObject.Find("Bullet(Clone)").transform;
+        var target = GameObject.FindGameObjectWithTag("PlayerTarget").transform;
+        Assert.True(Vector3.Dot((target.position - bullet.position).normalized, bullet.forward) > 0.99f);
+        Hold(1);
+        Assert.Equal(1, Saw("destroy Bullet(Clone)"));
+        Assert.Equal(1, Saw("spawn BulletParticles(Clone)"));
+
+        Hold(1.8f, "Horizontal=1");
+        Vector3 standing;
+        do { standing = gunner.position; Hold(0.1f); } while (standing != gunner.position);
+        Assert.True(Vector3.Distance(gunner.position, Player.position) < 10);
+        int fired = Saw("spawn Bullet(Clone)");
+        Hold(3);
+        Assert.Equal(standing, gunner.position);
+        Assert.True(Saw("spawn Bullet(Clone)") > fired);
+        Assert.True(Saw("destroy BulletParticles(Clone)") >= 1);
+    }
+}
