@@ -92,5 +92,43 @@ public class EnemyTests : Play
         Assert.Equal(standing, gunner.position);
         Assert.True(Saw("spawn Bullet(Clone)") > fired);
         Assert.True(Saw("destroy BulletParticles(Clone)") >= 1);
+
+        // A clear line: the last bullet, fired just before the enemy dies, flies on and is gone 4 s later.
+        Engine.notes.Clear();
+        while (Saw("spawn Bullet(Clone)") == 0) Hold(0.02f);
+        AimAt(gunner);
+        Hold(3.9f);
+        Assert.True(GameObject.Find("Bullet(Clone)") != null);
+        Hold(0.1f);
+        Assert.True(GameObject.Find("Bullet(Clone)") == null);
+        Assert.Equal(0, Saw("spawn BulletParticles(Clone)"));
+    }
+
+    [Fact]
+    public void ABulletHidesAPropInItsWay()
+    {
+        WalkToPart();
+        Hold(3.2f, "Horizontal=1");
+        var gunner = GameObject.FindGameObjectWithTag("EnemyGun").transform;
+        var holder = Parts[0].transform.Find("CrateHolder");
+        holder.position = gunner.position + (Player.position - gunner.position).normalized * 1.5f;
+        Engine.notes.Clear();
+        Hold(1.5f);
+        Assert.Equal(1, Saw("hide Crate"));
+        Assert.Equal(1, Saw("spawn BulletParticles(Clone)"));
+        Assert.Equal(1, Saw("destroy Bullet(Clone)"));
+    }
+
+    [Fact]
+    public void SimpleEnemyGunMovesStraightInAndPropsFaceThePlayer()
+    {
+        var simple = GameObject.Find("SimpleEnemyGun").transform;
+        Hold(1);
+        Assert.InRange(simple.position.x, -90.1f, -89.9f);
+        Hold(9);
+        Assert.InRange(Vector3.Distance(simple.position, Player.position), 19.8f, 20);
+        Hold(1, "Horizontal=1", "Vertical=1");
+        foreach (var prop in new[] { "Statue", "Sign" }.Select(n => GameObject.Find(n).transform))
+            Assert.True(Vector3.Dot(prop.forward, (Player.position - prop.position).normalized) > 0.999f);
     }
 }
