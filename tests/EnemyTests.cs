@@ -17,8 +17,9 @@ public class EnemyTests : Play
         Hold(0.04f, "HorizontalOrientation=1");
         Assert.Equal(1, Saw("hide Crate"));
         Assert.Equal(2, Saw("particles CrateParticles"));
-        Assert.True(Saw("sound Destruction1") + Saw("sound Destruction2") > 0);
         Hold(0.6f);
+        Assert.Equal(1, Saw("sound Destruction1"));
+        Assert.Equal(1, Saw("sound Destruction2"));
 
         WalkToPart();
         Engine.notes.Clear();

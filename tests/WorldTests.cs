@@ -9,7 +9,10 @@ public class WorldTests : Play
     [Fact]
     public void HomeMusicRisesInsideHomeAndTheMainTracksComeBackOutside()
     {
-        Hold(2.1f);
+        Hold(1);
+        Assert.InRange(GameScene.mainMusic.pitch, 0.45f, 0.55f);
+        Assert.InRange(GameScene.homeMusic.pitch, 0.45f, 0.55f);
+        Hold(1.1f);
         Assert.Equal(0, GameScene.mainMusic.pitch);
         Assert.Equal(1, GameScene.homeMusic.pitch);
         Hold(2, "Horizontal=1");
