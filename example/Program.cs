@@ -62,7 +62,7 @@ static class Program
     }
 
     /// <summary>What the screen shows now, and the events since the last status.</summary>
-    public static string Status()
+    static string Status()
     {
         var p = GameScene.player.transform;
         var shown = GameScene.texts.Where(t => t.enabled && t.gameObject.activeInHierarchy && t.text != "")
