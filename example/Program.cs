@@ -13,7 +13,7 @@ using UnityEngine.SceneManagement;
 ///   type CHARS                types into a digit field and a phone number field
 ///   click A B                 sets the two dropdowns and clicks the DropdownSample button
 /// </summary>
-static class Program
+public static class Program
 {
     static void Main()
     {
@@ -50,15 +50,21 @@ static class Program
             }
             else if (float.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
             {
-                Input.Release();
-                foreach (var held in words.Skip(1).Select(w => w.Split('=')))
-                    Input.Set(held[0], held.Length > 1 ? float.Parse(held[1], CultureInfo.InvariantCulture) : 1);
-                for (int i = 0; i < Math.Round(seconds / Time.deltaTime) && !Engine.quit; i++) Engine.Frame();
+                Hold(seconds, words.Skip(1).ToArray());
                 Console.WriteLine(Status());
             }
             else Console.WriteLine("? SECONDS [Name=value ...] | type CHARS | click A B");
         }
         if (Engine.quit) Console.WriteLine("quit");
+    }
+
+    /// <summary>Holds the given "Name=value" axes and buttons, all others released, for that long, 50 frames a second.</summary>
+    public static void Hold(float seconds, params string[] held)
+    {
+        Input.Release();
+        foreach (var h in held.Select(w => w.Split('=')))
+            Input.Set(h[0], h.Length > 1 ? float.Parse(h[1], CultureInfo.InvariantCulture) : 1);
+        for (int i = 0; i < Math.Round(seconds / Time.deltaTime) && !Engine.quit; i++) Engine.Frame();
     }
 
     /// <summary>What the screen shows now, and the events since the last status.</summary>

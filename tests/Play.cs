@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -16,13 +15,8 @@ public abstract class Play
         Engine.Boot(scene);
     }
 
-    /// <summary>Holds the given "Name=value" axes and buttons, the rest released, for that long.</summary>
-    protected static void Hold(float seconds, params string[] held)
-    {
-        Input.Release();
-        foreach (var h in held.Select(h => h.Split('='))) Input.Set(h[0], float.Parse(h[1], CultureInfo.InvariantCulture));
-        for (int i = 0; i < System.Math.Round(seconds / Time.deltaTime) && !Engine.quit; i++) Engine.Frame();
-    }
+    /// <summary>Holds the given "Name=value" axes and buttons, the rest released, for that long, as the start does.</summary>
+    protected static void Hold(float seconds, params string[] held) => Program.Hold(seconds, held);
 
     protected static Transform Player => GameScene.player.transform;
     protected static GameManager Manager => GameScene.gameManager;
