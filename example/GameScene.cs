@@ -54,8 +54,6 @@ public static class GameScene
         var animator = player.AddComponent<Animator>();
         Make("PlayerTarget", player, tag: "PlayerTarget");
         var gun = Make("Gun", player);
-        // Faces the player's left, where SetRotation points the aim.
-        gun.transform.localRotation = Quaternion.Euler(0, -90, 0);
         var shots = new List<ParticleSystem> { Particles(gun, 20), Particles(gun, 20), Particles(gun, 20) };
         var volume = gun.AddComponent<Volume>();
         volume.profile.components.Add(aberration = new ChromaticAberration());

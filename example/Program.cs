@@ -73,15 +73,21 @@ public static class Program
         var p = GameScene.player.transform;
         var shown = GameScene.texts.Where(t => t.enabled && t.gameObject.activeInHierarchy && t.text != "")
             .Select(t => $"{t.gameObject.name} \"{t.text}\"" + (t.color.g < 1 ? " (red)" : ""));
+        var seen = GameObject.FindGameObjectsWithTag("Enemy").Concat(GameObject.FindGameObjectsWithTag("EnemyGun"))
+            .Append(GameObject.Find("SimpleEnemyGun")).Select(g => $"{g.name} {g.transform.position}")
+            .Prepend($"crosshair facing {p.Find("Crosshair").forward}")
+            .Concat(new[] { "Statue", "Sign" }.Select(n => $"{n} facing {GameObject.Find(n).transform.forward}"));
         return string.Format(CultureInfo.InvariantCulture,
             "t {0:0.00}  scene {1}  player {2} facing {3}  controls {4}  deaths {5}\n" +
             "shown: {6}\n" +
+            "seen: {18}\n" +
             "effects: shake {7:0.##}  aberration {8:0.00}  reload {9:0.00}  music {10:0.00}/{11:0.00}/{12:0.00}  car x {13:0.0}  home light {14}  camera {15}  cursor {16}\n{17}",
             Time.time, SceneManager.GetActiveScene().buildIndex, p.position, p.forward,
             GameScene.player.GetComponent<PlayerControls>().enabled ? "on" : "off", GameScene.gameManager._deathNumbers,
             string.Join(" | ", shown), GameScene.shake.m_AmplitudeGain, GameScene.aberration.intensity.value,
             GameScene.reloadMaterial.color.a, GameScene.mainMusic.pitch, GameScene.mainMusic2.pitch, GameScene.homeMusic.pitch,
-            GameScene.car.position.x, GameScene.homeLight.color, GameScene.camera.position, Cursor.visible ? "shown" : "hidden", Events());
+            GameScene.car.position.x, GameScene.homeLight.color, GameScene.camera.position, Cursor.visible ? "shown" : "hidden", Events(),
+            string.Join("  ", seen));
     }
 
     static string Events()

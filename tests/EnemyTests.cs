@@ -8,13 +8,13 @@ public class EnemyTests : Play
     static void AimAt(Transform target)
     {
         Vector3 d = (target.position - Player.position).normalized;
-        Hold(0.04f, $"HorizontalOrientation={d.z}", $"VerticalOrientation={-d.x}");
+        Hold(0.04f, $"HorizontalOrientation={d.x}", $"VerticalOrientation={d.z}");
     }
 
     [Fact]
     public void ShotsBreakPropsAndKillEnemiesOnceForScoreAndAberration()
     {
-        Hold(0.04f, "HorizontalOrientation=1");
+        Hold(0.04f, "VerticalOrientation=1");
         Assert.Equal(1, Saw("hide Crate"));
         Assert.Equal(2, Saw("particles CrateParticles"));
         Hold(0.6f);

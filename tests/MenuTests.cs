@@ -44,7 +44,7 @@ public class MenuTests : Play
     [Fact]
     public void ExitGameShowsItsTextOnceTheHomeCrateBreaksAndQuitsAfterFiveSecondsInside()
     {
-        Hold(0.04f, "HorizontalOrientation=1");
+        Hold(0.04f, "VerticalOrientation=1");
         Assert.Equal("Exit text", Shown("ExitText"));
         Hold(5);
         Assert.Null(Shown("ExitText"));

@@ -6,7 +6,7 @@ public class NarratorTests : Play
     static void KillTheMeleeEnemy()
     {
         WalkToPart();
-        Hold(0.04f, "HorizontalOrientation=1");
+        Hold(0.04f, "VerticalOrientation=1");
     }
 
     [Fact]
@@ -65,7 +65,7 @@ public class NarratorTests : Play
         Hold(0.6f);
         var gunner = GameObject.FindGameObjectWithTag("EnemyGun").transform;
         Vector3 d = (gunner.position - Player.position).normalized;
-        Hold(0.04f, $"HorizontalOrientation={d.z}", $"VerticalOrientation={-d.x}");
+        Hold(0.04f, $"HorizontalOrientation={d.x}", $"VerticalOrientation={d.z}");
         Assert.StartsWith("Dark line", Shown("RandomLine"));
         Assert.Equal(Color.red.ToString(), randomLine.color.ToString());
         Assert.Equal(1, Saw("sound DarkVoice"));
