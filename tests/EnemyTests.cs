@@ -4,13 +4,6 @@ using Xunit;
 
 public class EnemyTests : Play
 {
-    /// <summary>Pushes the aim stick towards target, as a player aiming at what they see.</summary>
-    static void AimAt(Transform target)
-    {
-        Vector3 d = (target.position - Player.position).normalized;
-        Hold(0.04f, $"HorizontalOrientation={d.x}", $"VerticalOrientation={d.z}");
-    }
-
     [Fact]
     public void ShotsBreakPropsAndKillEnemiesOnceForScoreAndAberration()
     {

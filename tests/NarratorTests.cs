@@ -63,9 +63,7 @@ public class NarratorTests : Play
         Manager._deathNumbers = 18;
         Hold(2.4f, "Horizontal=1");
         Hold(0.6f);
-        var gunner = GameObject.FindGameObjectWithTag("EnemyGun").transform;
-        Vector3 d = (gunner.position - Player.position).normalized;
-        Hold(0.04f, $"HorizontalOrientation={d.x}", $"VerticalOrientation={d.z}");
+        AimAt(GameObject.FindGameObjectWithTag("EnemyGun").transform);
         Assert.StartsWith("Dark line", Shown("RandomLine"));
         Assert.Equal(Color.red.ToString(), randomLine.color.ToString());
         Assert.Equal(1, Saw("sound DarkVoice"));

@@ -18,6 +18,13 @@ public abstract class Play
     /// <summary>Holds the given "Name=value" axes and buttons, the rest released, for that long, as the start does.</summary>
     protected static void Hold(float seconds, params string[] held) => Program.Hold(seconds, held);
 
+    /// <summary>Pushes the aim stick towards target, as a player aiming at what they see.</summary>
+    protected static void AimAt(Transform target)
+    {
+        Vector3 d = (target.position - Player.position).normalized;
+        Hold(0.04f, $"HorizontalOrientation={d.x}", $"VerticalOrientation={d.z}");
+    }
+
     protected static Transform Player => GameScene.player.transform;
     protected static GameManager Manager => GameScene.gameManager;
     protected static int Saw(string note) => Engine.notes.Count(n => n == note);
