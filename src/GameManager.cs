@@ -498,13 +498,12 @@ public class GameManager : MonoBehaviour
 
         if (_deathNumbers == deathNumber && _dialogIsActive2)
         {
-            StartCoroutine(TextCouroutine(_dialog[10], textspeed, coolDown, deathNumber));
+            Coroutine line = StartCoroutine(TextCouroutine(_dialog[10], textspeed, coolDown, deathNumber));
 
             // Requires a PlayerControls component on the object tagged Player.
             _player.GetComponent<PlayerControls>().enabled = false;
-            // Waits twice the typing time of the line. For example, 40 characters × 0.05 × 2 = 4
-            // seconds.
-            yield return new WaitForSeconds(_dialog[10].Length * textspeed *2);
+            // Waits until that line is typed and both its coolDown pauses are over.
+            yield return line;
 
 
             _dialogWithPlayerText.text = "";

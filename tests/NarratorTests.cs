@@ -95,7 +95,11 @@ public class NarratorTests : Play
         Assert.False(controls.enabled);
         Hold(1, "Horizontal=1");
         Assert.Equal(Vector3.zero, Player.position);
-        Hold(12);
+        var said = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 900 && !controls.enabled; i++) { Hold(0.02f); said.Add(Shown("NarratorText")); }
+        Assert.Contains("Death line 11", said);
+        Assert.Contains("...", said);
+        Assert.Equal("Je ne peux plus tenir ! C'est comme si quelque chose m'en empêcher !", said[^2]);
         Assert.True(controls.enabled);
         Hold(1, "Horizontal=1");
         Assert.True(Player.position.x > 1);

@@ -117,6 +117,12 @@ namespace UnityEngine
         public TerrainData terrainData;
     }
 
+    /// <summary>A started coroutine: yielding it waits until it ends.</summary>
+    public class Coroutine
+    {
+        internal bool done;
+    }
+
     public class WaitForSeconds
     {
         internal readonly float seconds;

@@ -27,12 +27,11 @@ namespace UnityEngine
         static readonly Dictionary<(System.Type, string, int), MethodInfo> methods = new Dictionary<(System.Type, string, int), MethodInfo>();
         static readonly Dictionary<System.Type, int> orders = new Dictionary<System.Type, int>();
 
-        internal class Routine
+        internal class Routine : Coroutine
         {
             public MonoBehaviour owner;
             public IEnumerator steps;
             public int dueFrame;
-            public bool done;
         }
 
         /// <summary>Starts the game: time from zero, nothing held, then scene index.</summary>
@@ -64,7 +63,7 @@ namespace UnityEngine
             Physics();
             foreach (var b in Behaviours()) if (Running(b)) Send(b, "Update");
             foreach (var r in routines.ToList())
-                if (!r.done && frame >= r.dueFrame && r.owner.gameObject.activeInHierarchy && !r.owner.destroyed) Step(r);
+                if (!r.done && frame >= r.dueFrame && !(r.steps.Current is Coroutine { done: false }) && r.owner.gameObject.activeInHierarchy && !r.owner.destroyed) Step(r);
             routines.RemoveAll(r => r.done);
             Input.EndFrame();
             foreach (var o in doomed.ToList())
@@ -175,14 +174,15 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Debug.Log(e.InnerException); }
         }
 
-        internal static void Run(MonoBehaviour owner, IEnumerator steps)
+        internal static Coroutine Run(MonoBehaviour owner, IEnumerator steps)
         {
             var r = new Routine { owner = owner, steps = steps };
             routines.Add(r);
             Step(r);
+            return r;
         }
 
-        /// <summary>Runs a coroutine to its next yield: null waits a frame, WaitForSeconds its time.</summary>
+        /// <summary>Runs a coroutine to its next yield: null waits a frame, WaitForSeconds its time, a Coroutine its end.</summary>
         static void Step(Routine r)
         {
             try { r.done = !r.steps.MoveNext(); }

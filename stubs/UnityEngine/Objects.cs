@@ -173,8 +173,8 @@ namespace UnityEngine
         internal override void Switched(bool on) => Engine.Send(this, on ? "OnEnable" : "OnDisable");
         internal override void Reset() { base.Reset(); started = false; }
 
-        public void StartCoroutine(IEnumerator routine) => Engine.Run(this, routine);
-        public void StartCoroutine(string methodName) => Engine.Run(this, (IEnumerator)Engine.Method(GetType(), methodName, 0).Invoke(this, null));
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.Run(this, routine);
+        public Coroutine StartCoroutine(string methodName) => Engine.Run(this, (IEnumerator)Engine.Method(GetType(), methodName, 0).Invoke(this, null));
 
         public void StopAllCoroutines()
         {
