@@ -43,8 +43,8 @@ public class ExitGame : MonoBehaviour
             {
                 Application.Quit();
             }
-            // Flips the current state on every stay callback instead of setting a fixed value.
-            other.GetComponent<PlayerControls>().enabled = !other.GetComponent<PlayerControls>().enabled;
+            // The player stays still while the game quits.
+            other.GetComponent<PlayerControls>().enabled = false;
             
         }
 

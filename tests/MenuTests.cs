@@ -50,7 +50,10 @@ public class MenuTests : Play
         Assert.Null(Shown("ExitText"));
 
         Hold(1.5f, "Horizontal=-1", "Vertical=-1");
-        Hold(4.5f);
+        Hold(0.1f);
+        Vector3 inside = Player.position;
+        Hold(4.4f, "Horizontal=1");
+        Assert.Equal(inside, Player.position);
         Assert.Equal(1, Saw("anim QuitPrompt QuitGame"));
         Assert.False(Engine.quit);
         Hold(1);
