@@ -89,10 +89,9 @@ public class IA_GUN : MonoBehaviour
         //Si notre boolean est vrai, alors...
         if (InRangeMove && stopMove)
         {
-            // No new destination is set in this branch, so the agent keeps the last one given
-            // while chasing.
+            // The agent's destination becomes where it stands, so it stops there.
             transform.LookAt(_player);
-            transform.position = transform.position;
+            _nav.SetDestination(transform.position);
 
             if (Time.time > startTimeBtwShots)
             {

@@ -80,14 +80,17 @@ public class EnemyTests : Play
         Hold(1.8f, "Horizontal=1");
         Vector3 standing;
         do { standing = gunner.position; Hold(0.1f); } while (standing != gunner.position);
-        Assert.True(Vector3.Distance(gunner.position, Player.position) < 10);
+        // It stood as soon as it came within 10, short of where it last saw the player.
+        Assert.InRange(Vector3.Distance(gunner.position, Player.position), 5, 10);
         int fired = Saw("spawn Bullet(Clone)");
         Hold(3);
         Assert.Equal(standing, gunner.position);
         Assert.True(Saw("spawn Bullet(Clone)") > fired);
         Assert.True(Saw("destroy BulletParticles(Clone)") >= 1);
 
-        // A clear line: the last bullet, fired just before the enemy dies, flies on and is gone 4 s later.
+        // A clear line: the player steps back, the enemy follows away from the wall, and the last bullet,
+        // fired just before the enemy dies, flies on and is gone 4 s later.
+        Hold(2, "Horizontal=-1");
         Engine.notes.Clear();
         while (Saw("spawn Bullet(Clone)") == 0) Hold(0.02f);
         AimAt(gunner);
