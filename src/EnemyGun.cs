@@ -33,11 +33,9 @@ public class EnemyGun : MonoBehaviour
         //Detection de la distance entre les 2 objets.
         if (Vector3.Distance(transform.position, _player.position) > stoppingDistance)
         {
-            // MoveTowards works on Vector2, so z becomes 0 on every step. Only x and y follow the
-            // player.
-            transform.position = Vector2.MoveTowards(transform.position, _player.position, _speed * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, _player.position, _speed * Time.deltaTime);
         }
-        else if (Vector3.Distance(transform.position, _player.position) < stoppingDistance && Vector2.Distance(transform.position, _player.position) > retreatDistance)
+        else if (Vector3.Distance(transform.position, _player.position) < stoppingDistance && Vector3.Distance(transform.position, _player.position) > retreatDistance)
         {
             //Si la distance est inférieur au stop et supérieur au recul, il ne bouge pas
             transform.position = transform.position;

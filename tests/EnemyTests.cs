@@ -125,6 +125,7 @@ public class EnemyTests : Play
         Hold(9);
         Assert.InRange(Vector3.Distance(simple.position, Player.position), 19.8f, 20);
         Hold(1, "Horizontal=1", "Vertical=1");
+        Assert.True(simple.position.z > 0.1f, "it follows the player off the z = 0 line");
         foreach (var prop in new[] { "Statue", "Sign" }.Select(n => GameObject.Find(n).transform))
             Assert.True(Vector3.Dot(prop.forward, (Player.position - prop.position).normalized) > 0.999f);
     }

@@ -54,9 +54,7 @@ namespace UnityEngine.AI
         internal void Move(float seconds)
         {
             if (!(destination is Vector3 target)) return;
-            Vector3 gap = target - transform.position;
-            float step = speed * seconds;
-            transform.position = gap.magnitude <= step ? target : transform.position + gap.normalized * step;
+            transform.position = Vector3.MoveTowards(transform.position, target, speed * seconds);
         }
     }
 
