@@ -20,8 +20,8 @@ public class LoadNextLevel : MonoBehaviour
     public ScreenShake _screenShake;
 
     /// <summary>
-    /// After more than _cooldown seconds in total inside the zone, the player is moved to
-    /// _firstSpawn. The timer is never reset, so later stays move the player right away.
+    /// After more than _cooldown seconds inside the zone, the player is moved to _firstSpawn. The
+    /// timer restarts on each entry.
     /// </summary>
     private void OnTriggerStay(Collider other)
     {
@@ -42,7 +42,7 @@ public class LoadNextLevel : MonoBehaviour
     {
         if (other.gameObject.name == "Player")
         {
-
+            _exitCooldown = 0;
         }
     }
 
