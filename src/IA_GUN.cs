@@ -109,7 +109,7 @@ public class IA_GUN : MonoBehaviour
             transform.LookAt(_player);
             _nav.SetDestination(_player.position);
 
-            _randomValue = Random.Range(0, 1);
+            _randomValue = Random.Range(0, 2);
 
             if (_randomValue == 0)
             {
