@@ -72,7 +72,7 @@ public class PlayerInputs : MonoBehaviour
         // With no aim input the crosshair points to a fixed default direction.
         if (_rotatDirection.magnitude < 0.005f)
         {
-            _shot.SetRotationCrosshair(new Vector3(0, 90, 0));
+            _shot.SetRotationCrosshair(Quaternion.Euler(0, 90, 0) * Vector3.left);
         }
 
 

@@ -32,7 +32,7 @@ public class PlayerTests : Play
     {
         var crosshair = Player.Find("Crosshair");
         Hold(0.02f);
-        Assert.Equal(Vector3.up, crosshair.rotation * Vector3.left);
+        Assert.Equal(Vector3.forward, crosshair.rotation * Vector3.left);
 
         Hold(0.04f, "HorizontalOrientation=1");
         Assert.Equal(Vector3.forward, crosshair.rotation * Vector3.left);
