@@ -4,27 +4,6 @@ using UnityEngine;
 namespace TMPro
 {
     /// <summary>
-    /// Accepts only the digits 0 to 9. It appends the digit at the end and moves pos forward by
-    /// one.
-    /// </summary>
-    [Serializable]
-    public class TMP_DigitValidator : TMP_InputValidator
-    {
-        public override char Validate(ref string text, ref int pos, char ch)
-        {
-            if (ch >= '0' && ch <= '9')
-            {
-                text += ch;
-                pos += 1;
-                return ch;
-            }
-
-            // Any other character is refused by returning (char)0.
-            return (char)0;
-        }
-    }
-
-    /// <summary>
     /// Formats digits as they are typed into "(123) 456-7890". Non-digits are refused with (char)0.
     /// </summary>
     [Serializable]
