@@ -14,11 +14,11 @@ namespace TMPro
             Debug.Log("Trying to validate...");
 
             if (ch < '0' || ch > '9')
-            return (char)0;
+                return (char)0;
 
             // Every case up to the current length is visited, but only case c == text.Length
             // appends. pos keeps the value from that final case.
-            for (int i = text.Length, c = 0; c < ( i + 1 ); c+=1)
+            for (int i = text.Length, c = 0; c < i + 1; c++)
             {
                 switch (c) {
                     // Typing 1 into empty text gives "(1" with pos 2. Typing 3 after "(12" gives
@@ -74,9 +74,7 @@ namespace TMPro
                         pos = 8;
                         break;
                     case 8:
-                        // "(123) 456" plus 7 first becomes "(123) 456" + 7? No: "(12345" style
-                        // text is never reached here. Text "(123) 45" plus 6 becomes "(123) 456-"
-                        // with pos 10.
+                        // Text "(123) 45" plus 6 becomes "(123) 456-" with pos 10.
                         if (c == i)
                             text = text + ch + "-";
 
