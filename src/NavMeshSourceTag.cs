@@ -16,7 +16,7 @@ public class NavMeshSourceTag : MonoBehaviour
     /// Static lists hold every enabled tagged mesh and terrain across all scenes until each one is
     /// disabled.
     /// </summary>
-    public static System.Collections.Generic.List<MeshFilter> m_Meshes = new System.Collections.Generic.List<MeshFilter>();
+    public static List<MeshFilter> m_Meshes = new List<MeshFilter>();
 
     public static List<Terrain> m_Terrains = new List<Terrain>();
 
