@@ -40,7 +40,6 @@ public class LevelGenerator : MonoBehaviour
 
     public Transform LevelSpawn(Transform _levelpart, Vector3 _spawnPosition)
     {
-        Transform levelTransform = Instantiate(_levelpart, _spawnPosition, Quaternion.identity);
-        return levelTransform;
+        return Instantiate(_levelpart, _spawnPosition, Quaternion.identity);
     }
 }
