@@ -45,21 +45,21 @@ public class ExitMenu : MonoBehaviour {
     {
         if (menuIsOpen)
         {
-            var buttonPressed1 = Input.GetButton("RightButton");
-            var buttonPressed2 = Input.GetButton("LeftButton");
+            var rightButtonPressed = Input.GetButton("RightButton");
+            var leftButtonPressed = Input.GetButton("LeftButton");
             
-            if (buttonPressed1)
+            if (rightButtonPressed)
             {
                 _exitCooldown += Time.deltaTime;
                 _resumeCooldown = 0;
                 
             }
-            else if(buttonPressed2)
+            else if(leftButtonPressed)
             {
                 _resumeCooldown += Time.deltaTime;
                 _exitCooldown = 0;
             }
-            else if(!buttonPressed1 && !buttonPressed2)
+            else if(!rightButtonPressed && !leftButtonPressed)
             {
                 _exitCooldown = 0;
                 _resumeCooldown = 0;
