@@ -31,17 +31,17 @@ public class ObjectDestructor : MonoBehaviour
     /// Runs once for each GameObject the particles hit. The tag decides the branch, and only one
     /// branch can match.
     /// </summary>
-    void OnParticleCollision(GameObject Object)
+    void OnParticleCollision(GameObject other)
     {
         #region Object
-        if (Object.tag == "Object")
+        if (other.tag == "Object")
         {
-            Object.SetActive(false);
+            other.SetActive(false);
         }
         #endregion
 
         #region Enemy Punch Destroy
-        if (Object.tag == "Enemy")
+        if (other.tag == "Enemy")
         {
             // The volume profile must hold a ChromaticAberration override. Otherwise TryGet leaves
             // _CA null and the increment below throws.
@@ -49,10 +49,10 @@ public class ObjectDestructor : MonoBehaviour
 
             // Objects tagged "Enemy" must carry EnemyPunch. Range 0 and speed 0 stop the chase,
             // and _isAlive false triggers its death effects.
-            Object.GetComponent<EnemyPunch>()._range = 0;
-            Object.GetComponent<EnemyPunch>()._nav.speed = 0;
-            Object.GetComponent<Collider>().enabled = false;
-            Object.GetComponent<EnemyPunch>()._isAlive = false;
+            other.GetComponent<EnemyPunch>()._range = 0;
+            other.GetComponent<EnemyPunch>()._nav.speed = 0;
+            other.GetComponent<Collider>().enabled = false;
+            other.GetComponent<EnemyPunch>()._isAlive = false;
 
             _gameManager.IncrementScore(ennemyPunchScoreValue);
 
@@ -62,15 +62,15 @@ public class ObjectDestructor : MonoBehaviour
         #endregion
 
         #region Enemy Gun Destroy
-        if (Object.tag == "EnemyGun")
+        if (other.tag == "EnemyGun")
         {
             _volume.profile.TryGet(out _CA);
 
-            Object.GetComponent<IA_GUN>()._range = 0;
-            Object.GetComponent<IA_GUN>()._nav.speed = 0;
+            other.GetComponent<IA_GUN>()._range = 0;
+            other.GetComponent<IA_GUN>()._nav.speed = 0;
             // With the collider off, later particles can no longer hit and score this enemy.
-            Object.GetComponent<Collider>().enabled = false;
-            Object.GetComponent<IA_GUN>()._isAlive = false;
+            other.GetComponent<Collider>().enabled = false;
+            other.GetComponent<IA_GUN>()._isAlive = false;
 
             _gameManager.IncrementScore(ennemyGunScoreValue);
 
