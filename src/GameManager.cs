@@ -146,7 +146,7 @@ public class GameManager : MonoBehaviour
         {
             _accutalCooldownReload += Time.deltaTime;
             _reloadGO.SetActive(true);
-            _reloadAnimator.SetBool("isLunch", _reloadAnimator);
+            _reloadAnimator.SetBool("isLunch", true);
 
         }
         else
@@ -168,7 +168,7 @@ public class GameManager : MonoBehaviour
         {
             _accutalCooldownRestart += Time.deltaTime;
             _restartGO.SetActive(true);
-            _restartAnimator.SetBool("isLunch", _restartAnimator);
+            _restartAnimator.SetBool("isLunch", true);
 
         }
         else
